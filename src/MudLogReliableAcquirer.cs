@@ -1,0 +1,65 @@
+using ijw.DataAcquisition;
+using ijw.Next;
+using ijw.Next.Collection;
+using ijw.Next.Log;
+using ijw.Next.Reflection;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using Lorlatro.RealtimeWellLog;
+namespace Lorlatro.DataAcquisition.MudLog
+{
+    [Obsolete("Use MudLogLorlatroMessageAcquirer instead.")]
+    public class MudLogReliableAcquirer : ReliableAcquirerBase<MudLogRealtimeRecord>
+    {
+        public override string AcquirerName { get; } = "示例研究院录井采集器";
+
+        public MudLogReliableAcquirer(int localPort, ILogger? logger = null) : base(localPort, logger) { }
+        public MudLogReliableAcquirer(IPAddress localAddr, int localPort, ILogger? logger = null) : base(localAddr, localPort, logger) { }
+
+        protected override MudLogRealtimeRecord parse(string msg)
+        {
+            var lines = msg.Split(MudLogRecordWitsConfig.New_Line_Literal);
+            // Lines are read in order, yielding each known code with its value. Reading stops
+            // after the first line ending in "!!", so anything that follows it is dropped.
+            IEnumerable<(string Item1, string Item2)> witsAndValues()
+            {
+                var ifExist = false;
+                foreach (var line in lines)
+                {
+                    if (ifExist) break;//跳过多余记录
+                    var kv = line.Trim();
+                    if (line.StartsWith("&&")) kv = kv[2..];//去除发送时候添加的"&&"符号
+                    // Assumes each line is at least four characters long, with a three-character
+                    // code followed by one separator character; the value keeps any trailing "!!".
+                    var wellWitsPrefix = kv[0..3];
+                    var wellWitsValue = kv[4..];
+                    var item = MudLogRecordWitsConfig.Wits_Name[wellWitsPrefix];
+                    if (item == null)
+                    {
+                        _logger?.WriteWarn("unknown wits key: " + wellWitsPrefix);
+                        continue;
+                    }
+                    yield return (item, wellWitsValue);
+                    if (kv.EndsWith("!!")) ifExist = true;
+                }
+            };
+
+            // The sequence is enumerated afresh for each query. If the message has no JTH or TIME
+            // line, the value is null and DateTime.Parse throws.
+            var JTH = witsAndValues().Where(nv => nv.Item1 == "JTH").FirstOrDefault().Item2;
+            var time = witsAndValues().Where(nv => nv.Item1 == "TIME").FirstOrDefault().Item2;
+            var timeConvert = DateTime.Parse(time);
+            var record = new MudLogRealtimeRecord(JTH, timeConvert);
+
+            // Every pair, including JTH and TIME, is also set by name on the record.
+            witsAndValues().ForEach(nv =>
+            {
+                record.Set(nv.Item1, nv.Item2);//可以明确知道类型的从字符串设置，毕竟这是从基础类型转换大复杂类型，比如从数字转换为自定义的类型
+            });
+
+            return record;
+        }
+    }
+}

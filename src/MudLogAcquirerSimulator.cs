@@ -2,7 +2,7 @@ using ijw.DataAcquisition;
 using ijw.Next;
 using ijw.Next.Log;
 using NewLife.IO;
-using Lorlatro.RealtimeWellLog.DataUnit;
+using Lorlatro.DataUnit;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +37,7 @@ public class MudLogAcquirerSimulator : AcquirerSimulatorBase<MudLogRealtimeRecor
             // again on every call.
             if (!_oldfields.Any())
             {
-                var path = Environment.CurrentDirectory + @"\database\井数据.xlsx";
+                var path = System.IO.Path.Combine(Environment.CurrentDirectory, "database", "井数据.xlsx");
                 var excelReader = new ExcelReader(path);
                 _oldfields = excelReader.ReadRows().ToList();
             }

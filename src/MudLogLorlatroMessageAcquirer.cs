@@ -1,6 +1,6 @@
 using ijw.Next.Log;
 using Lorlatro.DataAcquisition.WitsMessages;
-using Lorlatro.RealtimeWellLog.MudLog;
+using Lorlatro.RealtimeWellLog;
 
 namespace Lorlatro.DataAcquisition.MudLog;
 /// <summary>

@@ -399,10 +399,8 @@ namespace Lorlatro.DataAcquisition.MudLog
         /// <returns></returns>
         public bool IsInValid()
         {
-            // Reflects over MudLogRealtimeRecordWithUnits with DeclaredOnly, not over this class.
-            // So only the public instance properties declared directly on that subclass are
-            // checked. The data properties declared here and inherited by it are not in that list.
-            var pts = typeof(MudLogRealtimeRecordWithUnits).GetProperties(System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            // Reflects over the readings declared on this class, the same for a record with units.
+            var pts = typeof(MudLogRealtimeRecord).GetProperties(System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
             bool result = true;
             foreach (var pt in pts)
             {

@@ -31,10 +31,10 @@ namespace Lorlatro.DataAcquisition.MudLog
                     if (ifExist) break;//跳过多余记录
                     var kv = line.Trim();
                     if (line.StartsWith("&&")) kv = kv[2..];//去除发送时候添加的"&&"符号
-                    // Assumes each line is at least four characters long, with a three-character
-                    // code followed by one separator character; the value keeps any trailing "!!".
-                    var wellWitsPrefix = kv[0..3];
-                    var wellWitsValue = kv[4..];
+                    // Assumes each line is at least four characters long: a four-character code, then
+                    // the value, without the "!!" end marker.
+                    var wellWitsPrefix = kv[0..4];
+                    var wellWitsValue = kv[4..].Replace("!!", "");
                     var item = MudLogRecordWitsConfig.Wits_Name[wellWitsPrefix];
                     if (item == null)
                     {

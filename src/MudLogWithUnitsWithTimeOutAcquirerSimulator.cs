@@ -64,9 +64,8 @@ namespace Lorlatro.DataAcquisition.MudLog
             {
                 if (!_oldfields.Any())
                 {
-                    // The path is built with backslashes, so it is resolved against the working
-                    // directory in Windows form.
-                    string url = Environment.CurrentDirectory + $"\\database\\井数据.xlsx";
+                    // The sheet is looked up under the working directory.
+                    string url = System.IO.Path.Combine(Environment.CurrentDirectory, "database", "井数据.xlsx");
                     NewLife.IO.ExcelReader excelReader = new NewLife.IO.ExcelReader(url);
                     _oldfields = excelReader.ReadRows().ToList<object[]>();
                 }

@@ -52,12 +52,13 @@ namespace Lorlatro.DataAcquisition
         /// </summary>
         protected WitsStringParserBase(string jth, WitsStringParserConfig config, ILogger logger) : base(jth, logger)
         {
-            _witsConfig = config ?? new WitsStringParserConfig { TimeCode = WitsRealtimeRecordBase<T>.Name_Wits["TIME"] };
             if (config == null)
             {
+                config = new WitsStringParserConfig { TimeCode = WitsRealtimeRecordBase<T>.Name_Wits["TIME"] };
                 foreach (var nameWits in WitsRealtimeRecordBase<T>.Name_Wits.Where(nw => nw.Key != "JTH" && nw.Key != "TIME"))
-                    _witsConfig.Wits_Name[nameWits.Value] = nameWits.Key;
+                    config.Wits_Name[nameWits.Value] = nameWits.Key;
             }
+            _witsConfig = config;
         }
 
         protected override T parse(string raw)

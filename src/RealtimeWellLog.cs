@@ -23,8 +23,10 @@ namespace Lorlatro.RealtimeWellLog
     /// 是否在实时监控控件中显示 / Whether a reading shows in the realtime monitor.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public class RealtimeMonitorControlDisplayAttribute(bool display) : Attribute
+    public class RealtimeMonitorControlDisplayAttribute : Attribute
     {
-        public bool Display { get; } = display;
+        public RealtimeMonitorControlDisplayAttribute(bool display)
+        {
+        }
     }
 }

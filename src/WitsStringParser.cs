@@ -45,7 +45,7 @@ namespace Lorlatro.DataAcquisition
     /// </summary>
     public abstract class WitsStringParserBase<T> : RealtimeRawDataParserBase<string, T> where T : WitsRealtimeRecordBase<T>
     {
-        protected readonly WitsStringParserConfig _witsConfig;
+        private readonly WitsStringParserConfig _witsConfig;
 
         /// <summary>
         /// Ctr. A null config means the record's own WITS output codes.

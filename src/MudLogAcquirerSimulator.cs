@@ -38,7 +38,10 @@ public class MudLogAcquirerSimulator : AcquirerSimulatorBase<MudLogRealtimeRecor
             if (!_oldfields.Any())
             {
                 var path = System.IO.Path.Combine(Environment.CurrentDirectory, "database", "井数据.xlsx");
-                var excelReader = new ExcelReader(path);
+                // ExcelReader(path) never closes the file it opens, so the file is opened here and
+                // closed with the reader once the rows are read.
+                using var stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+                using var excelReader = new ExcelReader(stream, System.Text.Encoding.UTF8);
                 _oldfields = excelReader.ReadRows().ToList();
             }
 

@@ -36,13 +36,13 @@ namespace Lorlatro.DataAcquisition.MudLog
                     var wellWitsPrefix = kv[0..4];
                     var wellWitsValue = kv[4..].Replace("!!", "");
                     var item = MudLogRecordWitsConfig.Wits_Name[wellWitsPrefix];
+                    if (kv.EndsWith("!!")) ifExist = true;
                     if (item == null)
                     {
                         _logger?.WriteWarn("unknown wits key: " + wellWitsPrefix);
                         continue;
                     }
                     yield return (item, wellWitsValue);
-                    if (kv.EndsWith("!!")) ifExist = true;
                 }
             };
 

@@ -66,7 +66,10 @@ namespace Lorlatro.DataAcquisition.MudLog
                 {
                     // The sheet is looked up under the working directory.
                     string url = System.IO.Path.Combine(Environment.CurrentDirectory, "database", "井数据.xlsx");
-                    NewLife.IO.ExcelReader excelReader = new NewLife.IO.ExcelReader(url);
+                    // ExcelReader(url) never closes the file it opens, so the file is opened here
+                    // and closed with the reader once the rows are read.
+                    using var stream = new System.IO.FileStream(url, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+                    using NewLife.IO.ExcelReader excelReader = new NewLife.IO.ExcelReader(stream, System.Text.Encoding.UTF8);
                     _oldfields = excelReader.ReadRows().ToList<object[]>();
                 }
                 // Index 0 is never replayed, because the index is raised before the first read.
@@ -146,9 +149,8 @@ namespace Lorlatro.DataAcquisition.MudLog
             }
             catch (Exception)
             {
-                // The index still advances on failure, so one bad row is skipped on the next call
-                // instead of failing forever.
-                _currentDepthIndex++;
+                // The index was already advanced before the row was read, so one bad row is skipped
+                // on the next call instead of failing forever.
                 // Depth grows by 0 or 1 on each fallback record, so simulated depth never
                 // decreases.
                 _currentDepth += _r.Next(2).ToDecimal();

@@ -14,7 +14,7 @@ namespace Lorlatro.DataAcquisition.MudLog
         /// <summary>
         /// Time of the record being built; MinValue means none has started.
         /// </summary>
-        private DateTime _lastTimeStr = DateTime.MinValue;
+        private DateTime _lastTime = DateTime.MinValue;
 
         /// <summary>
         /// Ctr
@@ -51,13 +51,13 @@ namespace Lorlatro.DataAcquisition.MudLog
             {
                 // A new time finishes the open record and returns it, so each record is emitted
                 // one call late, when the next time arrives.
-                if (_lastTimeStr != currTime.Value)
+                if (_lastTime != currTime.Value)
                 {
                     // new
                     res = _currRecord;
                     // The last time is changed before the new record is made, so later lines with
                     // this time merge into it.
-                    _lastTimeStr = currTime.Value;
+                    _lastTime = currTime.Value;
 
                     // The first time seen returns null, since there was no earlier record to
                     // finish.

@@ -93,11 +93,10 @@ namespace Lorlatro.DataAcquisition.MudLog
                 valueStr = value.ToString();
             else
             {
-                var t = typeof(MudLogRealtimeRecordWithUnits);
                 // A property with no configured unit entries gets null here. The value is then
                 // only formatted and not converted.
                 var serverUnit = UnitConfig.Get<Unit>(pi.Name + "_Unit_Server");
-                var srcUint = UnitConfig.Get<Unit>(pi.Name + "_Unit");
+                var srcUnit = UnitConfig.Get<Unit>(pi.Name + "_Unit");
 
                 if (value is decimal)
                 {
@@ -105,25 +104,25 @@ namespace Lorlatro.DataAcquisition.MudLog
                     // The number of decimal places comes from XbjDecimalPlace and defaults to 2.
                     // For example, WOB with 1 place and value 12.345 shows "12.3", and RPM with no
                     // attribute shows "120.00".
-                    int digital = pi.FirstAttributeOrDefault<XbjDecimalPlaceAttribute>()?.DecimalPlace ?? 2;
+                    int decimalPlaces = pi.FirstAttributeOrDefault<XbjDecimalPlaceAttribute>()?.DecimalPlace ?? 2;
                     // Both units are needed to convert. If either one is missing, the value is
                     // shown as stored, still rounded to the configured number of places.
-                    if (serverUnit != null && srcUint != null)
+                    if (serverUnit != null && srcUnit != null)
                     {
-                        valueStr = Unit.Convert(srcUint, serverUnit, svalue).ToString($"F{digital}");
+                        valueStr = Unit.Convert(srcUnit, serverUnit, svalue).ToString($"F{decimalPlaces}");
 
                     }
                     else
                     {
-                        valueStr = svalue.ToString( $"F{digital}");
+                        valueStr = svalue.ToString( $"F{decimalPlaces}");
                     }
                 }
                 // Date values such as TIME are formatted as yyyy/MM/dd HH:mm:ss, whatever the
                 // units are.
                 if(value is DateTime)
                 {
-                    DateTime dvule = (DateTime)value;
-                    valueStr = dvule.ToString("yyyy/MM/dd HH:mm:ss");
+                    DateTime dateValue = (DateTime)value;
+                    valueStr = dateValue.ToString("yyyy/MM/dd HH:mm:ss");
                 }
             }
 

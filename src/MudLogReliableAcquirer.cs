@@ -25,10 +25,10 @@ namespace Lorlatro.DataAcquisition.MudLog
             // after the first line ending in "!!", so anything that follows it is dropped.
             IEnumerable<(string Item1, string Item2)> witsAndValues()
             {
-                var ifExist = false;
+                var reachedEnd = false;
                 foreach (var line in lines)
                 {
-                    if (ifExist) break;//跳过多余记录
+                    if (reachedEnd) break;//跳过多余记录
                     var kv = line.Trim();
                     if (line.StartsWith("&&")) kv = kv[2..];//去除发送时候添加的"&&"符号
                     // Assumes each line is at least four characters long: a four-character code, then
@@ -36,7 +36,7 @@ namespace Lorlatro.DataAcquisition.MudLog
                     var wellWitsPrefix = kv[0..4];
                     var wellWitsValue = kv[4..].Replace("!!", "");
                     var item = MudLogRecordWitsConfig.Wits_Name[wellWitsPrefix];
-                    if (kv.EndsWith("!!")) ifExist = true;
+                    if (kv.EndsWith("!!")) reachedEnd = true;
                     if (item == null)
                     {
                         _logger?.WriteWarn("unknown wits key: " + wellWitsPrefix);

@@ -34,12 +34,12 @@ namespace Lorlatro.DataAcquisition.MudLog
         /// Spreadsheet rows cached after the first successful read, so the workbook is opened only
         /// while this list is empty.
         /// </summary>
-        private List<object[]> _oldfields = new List<object[]>();
+        private List<object[]> _rows = new List<object[]>();
 
         /// <summary>
         /// Ctr
         /// </summary>
-        public MudLogWithUnitsWithTimeOutAcquirerSimulator(String jTH, ILogger logger, int interval = 5000) : base(jTH, logger, interval)
+        public MudLogWithUnitsWithTimeOutAcquirerSimulator(String jth, ILogger logger, int interval = 5000) : base(jth, logger, interval)
         {
         }
 
@@ -62,15 +62,15 @@ namespace Lorlatro.DataAcquisition.MudLog
             // date, drops to the random record in the catch block.
             try
             {
-                if (!_oldfields.Any())
+                if (!_rows.Any())
                 {
                     // The sheet is looked up under the working directory.
-                    string url = System.IO.Path.Combine(Environment.CurrentDirectory, "database", "井数据.xlsx");
-                    // ExcelReader(url) never closes the file it opens, so the file is opened here
+                    string path = System.IO.Path.Combine(Environment.CurrentDirectory, "database", "井数据.xlsx");
+                    // ExcelReader(path) never closes the file it opens, so the file is opened here
                     // and closed with the reader once the rows are read.
-                    using var stream = new System.IO.FileStream(url, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+                    using var stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                     using NewLife.IO.ExcelReader excelReader = new NewLife.IO.ExcelReader(stream, System.Text.Encoding.UTF8);
-                    _oldfields = excelReader.ReadRows().ToList<object[]>();
+                    _rows = excelReader.ReadRows().ToList<object[]>();
                 }
                 // Index 0 is never replayed, because the index is raised before the first read.
                 _currentDepthIndex += 1;
@@ -82,8 +82,8 @@ namespace Lorlatro.DataAcquisition.MudLog
                 }
                 // Every cell is cast to string, so a cell held as a number or date throws and
                 // random data is returned for this call.
-                var se = _oldfields[_currentDepthIndex].Cast<string>().ToArray();
-                var info = new MudLogRealtimeRecordWithUnits(se[0], DateTime.Parse(se[1]), _unitConfig);
+                var cells = _rows[_currentDepthIndex].Cast<string>().ToArray();
+                var info = new MudLogRealtimeRecordWithUnits(cells[0], DateTime.Parse(cells[1]), _unitConfig);
                 // Only rows after the first have a previous time, so the first row and every wrap
                 // back to 1 reset the gap to 5000.
                 if (_currentDepthIndex > 1)
@@ -95,51 +95,51 @@ namespace Lorlatro.DataAcquisition.MudLog
                 _lastTime = info.TIME;
                 // Columns 2 to 46 map one to one onto these properties in this order; moving a
                 // column in the sheet shifts every value after it.
-                info.DEPTH = se[2].ToDecimal();
-                info.TVB = se[3].ToDecimal();
-                info.LAGDEPTH = se[4].ToDecimal();
-                info.BITDEP = se[5].ToDecimal();
-                info.BLOCKPOS = se[6].ToDecimal();
-                info.TIMEDIST_INST = se[7].ToDecimal();
-                info.RPM = se[8].ToDecimal();
-                info.WOB = se[9].ToDecimal();
-                info.HKLOAD = se[10].ToDecimal();
-                info.SPP = se[11].ToDecimal();
-                info.CUP = se[12].ToDecimal();
-                info.TORQUE = se[13].ToDecimal();
-                info.SPM1 = se[14].ToDecimal();
-                info.SPM2 = se[15].ToDecimal();
-                info.SPM3 = se[16].ToDecimal();
-                info.MTI = se[17].ToDecimal();
-                info.MTO = se[18].ToDecimal();
-                info.MCI = se[19].ToDecimal();
-                info.MCO = se[20].ToDecimal();
-                info.MWI = se[21].ToDecimal();
-                info.MWO = se[22].ToDecimal();
-                info.MFI = se[23].ToDecimal();
-                info.FLOWOUT = se[24].ToDecimal();
-                info.GAS = se[25].ToDecimal();
-                info.PIT1 = se[26].ToDecimal();
-                info.PIT2 = se[27].ToDecimal();
-                info.PIT3 = se[28].ToDecimal();
-                info.PIT4 = se[29].ToDecimal();
-                info.PIT5 = se[30].ToDecimal();
-                info.PIT6 = se[31].ToDecimal();
-                info.TPIT = se[32].ToDecimal();
-                info.GAINLOSSTOT = se[33].ToDecimal();
-                info.C1 = se[34].ToDecimal();
-                info.C2 = se[35].ToDecimal();
-                info.C3 = se[36].ToDecimal();
-                info.IC4 = se[37].ToDecimal();
-                info.NC4 = se[38].ToDecimal();
-                info.IC5 = se[39].ToDecimal();
-                info.NC5 = se[40].ToDecimal();
-                info.CO2 = se[41].ToDecimal();
-                info.H2S1 = se[42].ToDecimal();
-                info.H2S2 = se[43].ToDecimal();
-                info.H2S3 = se[44].ToDecimal();
-                info.H2S4 = se[45].ToDecimal();
-                info.TDRPM = se[46].ToDecimal();
+                info.DEPTH = cells[2].ToDecimal();
+                info.TVB = cells[3].ToDecimal();
+                info.LAGDEPTH = cells[4].ToDecimal();
+                info.BITDEP = cells[5].ToDecimal();
+                info.BLOCKPOS = cells[6].ToDecimal();
+                info.TIMEDIST_INST = cells[7].ToDecimal();
+                info.RPM = cells[8].ToDecimal();
+                info.WOB = cells[9].ToDecimal();
+                info.HKLOAD = cells[10].ToDecimal();
+                info.SPP = cells[11].ToDecimal();
+                info.CUP = cells[12].ToDecimal();
+                info.TORQUE = cells[13].ToDecimal();
+                info.SPM1 = cells[14].ToDecimal();
+                info.SPM2 = cells[15].ToDecimal();
+                info.SPM3 = cells[16].ToDecimal();
+                info.MTI = cells[17].ToDecimal();
+                info.MTO = cells[18].ToDecimal();
+                info.MCI = cells[19].ToDecimal();
+                info.MCO = cells[20].ToDecimal();
+                info.MWI = cells[21].ToDecimal();
+                info.MWO = cells[22].ToDecimal();
+                info.MFI = cells[23].ToDecimal();
+                info.FLOWOUT = cells[24].ToDecimal();
+                info.GAS = cells[25].ToDecimal();
+                info.PIT1 = cells[26].ToDecimal();
+                info.PIT2 = cells[27].ToDecimal();
+                info.PIT3 = cells[28].ToDecimal();
+                info.PIT4 = cells[29].ToDecimal();
+                info.PIT5 = cells[30].ToDecimal();
+                info.PIT6 = cells[31].ToDecimal();
+                info.TPIT = cells[32].ToDecimal();
+                info.GAINLOSSTOT = cells[33].ToDecimal();
+                info.C1 = cells[34].ToDecimal();
+                info.C2 = cells[35].ToDecimal();
+                info.C3 = cells[36].ToDecimal();
+                info.IC4 = cells[37].ToDecimal();
+                info.NC4 = cells[38].ToDecimal();
+                info.IC5 = cells[39].ToDecimal();
+                info.NC5 = cells[40].ToDecimal();
+                info.CO2 = cells[41].ToDecimal();
+                info.H2S1 = cells[42].ToDecimal();
+                info.H2S2 = cells[43].ToDecimal();
+                info.H2S3 = cells[44].ToDecimal();
+                info.H2S4 = cells[45].ToDecimal();
+                info.TDRPM = cells[46].ToDecimal();
                 // ZBC is the sum of the three pump rates, for example 60 + 55 + 0 = 115.
                 info.ZBC = info.SPM1 + info.SPM2 + info.SPM3;
 

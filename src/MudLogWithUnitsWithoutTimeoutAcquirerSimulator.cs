@@ -4,9 +4,9 @@ namespace Lorlatro.DataAcquisition.MudLog;
 
 public class MudLogWithUnitsWithoutTimeoutAcquirerSimulator : MudLogWithUnitsWithTimeOutAcquirerSimulator
 {
-    public MudLogWithUnitsWithoutTimeoutAcquirerSimulator(string jTH,
+    public MudLogWithUnitsWithoutTimeoutAcquirerSimulator(string jth,
         ILogger logger,
-        int interval = 5000): base (jTH, logger, interval)
+        int interval = 5000): base (jth, logger, interval)
     { }
     /// <summary>
     /// Returns the next record straight away, with no simulated acquisition timeout.

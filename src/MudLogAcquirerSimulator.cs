@@ -64,8 +64,7 @@ public class MudLogAcquirerSimulator : AcquirerSimulatorBase<MudLogRealtimeRecor
             if (_currentDepthIndex > 1)
             {
                 //并不是设备违背了采集间隔，而是例证数据自己有违背间隔的情况
-                var lti = (record.TIME - _lastTime.Value);
-                _lastInterval = (int)lti.TotalMilliseconds;
+                _lastInterval = (int)(record.TIME - _lastTime.Value).TotalMilliseconds;
             }
             else
             {

@@ -23,7 +23,7 @@ namespace Lorlatro.DataAcquisition.MudLog
             var lines = msg.Split(MudLogRecordWitsConfig.New_Line_Literal);
             // Lines are read in order, yielding each known code with its value. Reading stops
             // after the first line ending in "!!", so anything that follows it is dropped.
-            IEnumerable<(string Item1, string Item2)> witsAndValues()
+            IEnumerable<(string Name, string Value)> witsAndValues()
             {
                 var reachedEnd = false;
                 foreach (var line in lines)
@@ -44,19 +44,18 @@ namespace Lorlatro.DataAcquisition.MudLog
                     }
                     yield return (item, wellWitsValue);
                 }
-            };
+            }
 
             // The sequence is enumerated afresh for each query. If the message has no JTH or TIME
             // line, the value is null and DateTime.Parse throws.
-            var JTH = witsAndValues().Where(nv => nv.Item1 == "JTH").FirstOrDefault().Item2;
-            var time = witsAndValues().Where(nv => nv.Item1 == "TIME").FirstOrDefault().Item2;
-            var timeConvert = DateTime.Parse(time);
-            var record = new MudLogRealtimeRecord(JTH, timeConvert);
+            var JTH = witsAndValues().Where(nv => nv.Name == "JTH").FirstOrDefault().Value;
+            var time = witsAndValues().Where(nv => nv.Name == "TIME").FirstOrDefault().Value;
+            var record = new MudLogRealtimeRecord(JTH, DateTime.Parse(time));
 
             // Every pair, including JTH and TIME, is also set by name on the record.
             witsAndValues().ForEach(nv =>
             {
-                record.Set(nv.Item1, nv.Item2);//可以明确知道类型的从字符串设置，毕竟这是从基础类型转换大复杂类型，比如从数字转换为自定义的类型
+                record.Set(nv.Name, nv.Value);//可以明确知道类型的从字符串设置，毕竟这是从基础类型转换大复杂类型，比如从数字转换为自定义的类型
             });
 
             return record;

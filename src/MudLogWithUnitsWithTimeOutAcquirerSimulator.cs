@@ -70,7 +70,7 @@ namespace Lorlatro.DataAcquisition.MudLog
                     // and closed with the reader once the rows are read.
                     using var stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                     using NewLife.IO.ExcelReader excelReader = new NewLife.IO.ExcelReader(stream, System.Text.Encoding.UTF8);
-                    _rows = excelReader.ReadRows().ToList<object[]>();
+                    _rows = excelReader.ReadRows().ToList();
                 }
                 // Index 0 is never replayed, because the index is raised before the first read.
                 _currentDepthIndex += 1;
